@@ -8,8 +8,12 @@ public class GameManager : MonoBehaviour
 
     public int vidas;
 
+    void Awake(){
+        Instance = this;
+    }
+
     public void PerderVidas(){
-        inter.RestaCorazones(vidas);
         vidas--;
+        inter.RestaCorazones(vidas);
     }
 }

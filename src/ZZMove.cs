@@ -15,6 +15,7 @@ public class ZZMove : MonoBehaviour
         rb2D = GetComponent<Rigidbody2D>();
     direccionesPosibles = new Vector2[] { Vector2.up, Vector2.down, Vector2.left, Vector2.right };
     InvokeRepeating("CambiarDireccion", 0f, tiempoEspera);
+    enMovimiento = true;
         }
 
     void Update()
