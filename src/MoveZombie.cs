@@ -95,8 +95,9 @@ public class MoveZombie : MonoBehaviour
             ChooseDirection();
             // Actualizar la posición objetivo
             targetPosition = (Vector2)transform.position + currentDirection;
-            // Mover el zombie a la nueva dirección
-            transform.position = Vector2.MoveTowards(transform.position, targetPosition, speed * Time.deltaTime);
+            // Mover el zombie a la nueva dirección, si no hay pared
+            if (!isSolid(Vector2.MoveTowards(transform.position, targetPosition, speed * Time.deltaTime)))
+                transform.position = Vector2.MoveTowards(transform.position, targetPosition, speed * Time.deltaTime);
         }
     }
 
@@ -157,6 +158,7 @@ public class MoveZombie : MonoBehaviour
     }
     public void TomarDaño(float daño)
     {
+        if (vivo == false) return;
         vida -= daño;
         CambioColor();
         if (vida <= 0)

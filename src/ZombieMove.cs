@@ -52,6 +52,12 @@ public class ZombieMove : MonoBehaviour
     {
         Vector2 targetPosition = (Vector2)transform.position + currentDirection;
 
+        // Si hay pared, elegir otra dirección
+        if (isSolid(Vector2.MoveTowards(transform.position, targetPosition, speed * Time.deltaTime)))
+        {
+            ChooseDirection();
+            return;
+        }
         transform.position = Vector2.MoveTowards(transform.position, targetPosition, speed * Time.deltaTime);
     }
 

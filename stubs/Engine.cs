@@ -140,7 +140,7 @@ namespace UnityEngine
     // The speaker: a played clip is a line on the console.
     public class AudioSource : Component
     {
-        public void PlayOneShot(AudioClip clip) => Debug.Log("sonido: " + clip.name);
+        public void PlayOneShot(AudioClip clip) => Console.WriteLine("sonido: " + clip.name);
     }
 
     // The host's side of the engine: the scene's objects, and one call to run a frame.

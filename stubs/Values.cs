@@ -91,8 +91,9 @@ namespace UnityEngine
         public static float GetAxisRaw(string axisName) => axes.GetValueOrDefault(axisName);
     }
 
+    // The engine's log, apart from what the game shows.
     public static class Debug
     {
-        public static void Log(object message) => Console.WriteLine(message);
+        public static void Log(object message) => Console.Error.WriteLine(message);
     }
 }

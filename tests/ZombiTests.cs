@@ -6,6 +6,15 @@ public class ZombiTests : Juego
 {
     float DistanciaAlJugador(Component zombi) => Vector2.Distance(zombi.transform.position, nivel.jugador.transform.position);
 
+    static void NoEntraEnLasParedes(Component zombi, int frames)
+    {
+        for (int i = 0; i < frames; i++)
+        {
+            Engine.Frame();
+            Assert.Null(Physics2D.OverlapCircle(zombi.transform.position, 0.2f, 1 << 8));
+        }
+    }
+
     [Fact]
     public void ElGolpeDañaAlZombiCercanoYNoSeRepiteAntesDelCooldown()
     {
@@ -23,17 +32,17 @@ public class ZombiTests : Juego
     public void ElZombiVagaSinCruzarParedesYPersigueAlJugador()
     {
         var inicio = nivel.zombi.transform.position;
-        for (int i = 0; i < 120; i++)
-        {
-            Engine.Frame();
-            Assert.Null(Physics2D.OverlapCircle(nivel.zombi.transform.position, 0, 1 << 8));
-        }
+        nivel.Paso("");
         Assert.NotEqual(inicio, nivel.zombi.transform.position);
         Pon(nivel.zombi, 44, 27);
         nivel.Paso("");
         nivel.Paso("");
         nivel.Paso("");
         Assert.True(DistanciaAlJugador(nivel.zombi) < 2.9f);
+        // Tras el cactus, con el jugador al otro lado, va una y otra vez contra la pared sin entrar en ella.
+        Pon(nivel.zombi, 47, 27);
+        Pon(nivel.jugador, 44, 27);
+        NoEntraEnLasParedes(nivel.zombi, 1200);
     }
 
     [Fact]
@@ -65,6 +74,8 @@ public class ZombiTests : Juego
         nivel.Paso("");
         nivel.Paso("space");
         Assert.Equal("200", nivel.puntos.text);
+        nivel.zombi.TomarDaño(1); // otro golpe antes de volver no puntúa otra vez
+        Assert.Equal("200", nivel.puntos.text);
         var muerto = nivel.zombi.transform.position;
         nivel.Paso("");
         Assert.Equal(muerto, nivel.zombi.transform.position);
@@ -83,6 +94,12 @@ public class ZombiTests : Juego
         Pon(nivel.zombiViejo, 44, 27);
         nivel.Paso("");
         Assert.True(DistanciaAlJugador(nivel.zombiViejo) < 2.6f);
+        // Tras el cactus, lejos del jugador, cambia de dirección en las paredes y sigue andando.
+        Pon(nivel.zombiViejo, 48, 28);
+        NoEntraEnLasParedes(nivel.zombiViejo, 300);
+        var sitio = nivel.zombiViejo.transform.position;
+        nivel.Paso("");
+        Assert.NotEqual(sitio, nivel.zombiViejo.transform.position);
     }
 
     [Fact]
