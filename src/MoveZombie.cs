@@ -31,7 +31,7 @@ public class MoveZombie : MonoBehaviour
     [SerializeField]
     private AudioSource audioSource;
 
-    private Vector3 IniPlayerpos;
+    private Vector3 posicionInicial;
 
     void Start()
     {
@@ -43,7 +43,7 @@ public class MoveZombie : MonoBehaviour
         CambioColor();
         Puntuar();
 
-        IniPlayerpos = transform.position;
+        posicionInicial = transform.position;
     }
 
     void Update()
@@ -142,7 +142,7 @@ public class MoveZombie : MonoBehaviour
 
     public void Morir()
     {
-        transform.position = IniPlayerpos;
+        transform.position = posicionInicial;
         vida = Random.Range(1, 4);
         vivo = true;
         CambioColor();
