@@ -149,9 +149,9 @@ public class MoveZombie : MonoBehaviour
         Puntuar();
     }
 
-    private bool isSolid(Vector3 playerPos) {
+    private bool isSolid(Vector3 posicion) {
 
-        if (Physics2D.OverlapCircle (playerPos, 0.2f, wallLayer) != null) {
+        if (Physics2D.OverlapCircle (posicion, 0.2f, wallLayer) != null) {
             return true;
         }
         return false;

@@ -82,9 +82,9 @@ public class ZombieMove : MonoBehaviour
         }
     }
 
-    bool isSolid (Vector3 playerPos) {
+    bool isSolid (Vector3 posicion) {
 
-        if (Physics2D.OverlapCircle (playerPos, 0.2f, wallLayer) != null) {
+        if (Physics2D.OverlapCircle (posicion, 0.2f, wallLayer) != null) {
             Debug.Log("choco");
             return true;
         }
